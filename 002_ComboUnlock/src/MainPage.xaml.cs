@@ -52,17 +52,17 @@ namespace ComboUnlock
             // Must run after iSetPassword is created, or Clear and Add would hit a null list.
             SetPassword();
             iLastNum = 0;
-            // Each point's handler is also registered on the page itself with handledEventsToo set
-            // to true. Pointer entry on any element under the page can therefore run all eight
-            // handlers, and their guards on iLastNum decide which of them take effect.
-            AddHandler(PointerEnteredEvent, new PointerEventHandler(Item1_PointerEntered), true);
-            AddHandler(PointerEnteredEvent, new PointerEventHandler(Item2_PointerEntered), true);
-            AddHandler(PointerEnteredEvent, new PointerEventHandler(Item3_PointerEntered), true);
-            AddHandler(PointerEnteredEvent, new PointerEventHandler(Item4_PointerEntered), true);
-            AddHandler(PointerEnteredEvent, new PointerEventHandler(Item5_PointerEntered), true);
-            AddHandler(PointerEnteredEvent, new PointerEventHandler(Item6_PointerEntered), true);
-            AddHandler(PointerEnteredEvent, new PointerEventHandler(Item7_PointerEntered), true);
-            AddHandler(PointerEnteredEvent, new PointerEventHandler(Item8_PointerEntered), true);
+            // Each point's handler is also registered on its own point with handledEventsToo set
+            // to true, so it runs even when the entry was handled. The handler then runs twice for
+            // one entry, and its guard on iLastNum drops the second call.
+            Item1.AddHandler(PointerEnteredEvent, new PointerEventHandler(Item1_PointerEntered), true);
+            Item2.AddHandler(PointerEnteredEvent, new PointerEventHandler(Item2_PointerEntered), true);
+            Item3.AddHandler(PointerEnteredEvent, new PointerEventHandler(Item3_PointerEntered), true);
+            Item4.AddHandler(PointerEnteredEvent, new PointerEventHandler(Item4_PointerEntered), true);
+            Item5.AddHandler(PointerEnteredEvent, new PointerEventHandler(Item5_PointerEntered), true);
+            Item6.AddHandler(PointerEnteredEvent, new PointerEventHandler(Item6_PointerEntered), true);
+            Item7.AddHandler(PointerEnteredEvent, new PointerEventHandler(Item7_PointerEntered), true);
+            Item8.AddHandler(PointerEnteredEvent, new PointerEventHandler(Item8_PointerEntered), true);
         }
 
         protected override void OnNavigatedTo(NavigationEventArgs e)
@@ -253,7 +253,7 @@ namespace ComboUnlock
                 return;
             TurnOn(Item1);
             TurnOn(Item2);
-            TurnOn(Item3);
+            TurnOff(Item3);
             TurnOff(Item4);
             TurnOn(Item5);
             TurnOn(Item6);
