@@ -258,12 +258,16 @@ namespace MotionUnlock
                 switch (this.mGivPassword[i])
                 {
                     case LastMovement.Down:
+                        PassList.Text += "Down ";
                         break;
                     case LastMovement.Up:
+                        PassList.Text += "Up ";
                         break;
                     case LastMovement.Left:
+                        PassList.Text += "Left ";
                         break;
                     case LastMovement.Right:
+                        PassList.Text += "Right ";
                         break;
                 }
             }
