@@ -60,7 +60,7 @@ namespace Windows.UI.Xaml
                 }
                 else
                 {
-                    RoutedEvent routedEvent = (RoutedEvent)typeof(UIElement).GetProperty(attribute.Name.LocalName + "Event").GetValue(null);
+                    RoutedEvent routedEvent = EventNamed(attribute.Name.LocalName);
                     MethodInfo method = component.GetType().GetMethod(attribute.Value, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                     element.AddHandler(routedEvent, method.CreateDelegate(typeof(EventHandler<>).MakeGenericType(routedEvent.ArgsType), component), false);
                 }
@@ -68,6 +68,11 @@ namespace Windows.UI.Xaml
             foreach (XElement child in node.Elements())
                 ((Panel)element).Children.Add(Build(component, child, element));
             return element;
+        }
+
+        private static RoutedEvent EventNamed(string name)
+        {
+            return (RoutedEvent)typeof(UIElement).GetProperty(name + "Event")?.GetValue(null);
         }
 
         /// <summary>
@@ -93,7 +98,7 @@ namespace Windows.UI.Xaml
                 {
                     Accelerometer.Current.Feed(values[0], values[1], values[2]);
                 }
-                else if (words.Length == 2 && typeof(UIElement).GetProperty(words[0] + "Event")?.GetValue(null) is RoutedEvent routedEvent
+                else if (words.Length == 2 && EventNamed(words[0]) is RoutedEvent routedEvent
                     && NamedElements().FirstOrDefault(e => e.Name == words[1]) is FrameworkElement target)
                 {
                     target.Raise(routedEvent);
