@@ -109,7 +109,8 @@ namespace MotionUnlock
             this.dGravZ = 0.0f;
 
             this.accelerometer = Accelerometer.GetDefault();
-            this.accelerometer.ReadingChanged += new TypedEventHandler<Accelerometer, AccelerometerReadingChangedEventArgs>(this.accelerometer_ReadingChanged);
+            if (this.accelerometer != null)
+                this.accelerometer.ReadingChanged += new TypedEventHandler<Accelerometer, AccelerometerReadingChangedEventArgs>(this.accelerometer_ReadingChanged);
         }
         /// <summary>
         /// Readings arrive off the UI thread, so the work is dispatched to the UI thread, where the

@@ -78,12 +78,13 @@ namespace Windows.UI.Xaml
         /// <summary>
         /// Launches the app in a fresh window, then takes a line of standard input at a time: an
         /// accelerometer reading or an event on a named element, printing the window after each.
-        /// At the end of input the app is suspended.
+        /// At the end of input the app is suspended. With ACCELEROMETER=none in the environment the
+        /// phone has no sensor, and readings go nowhere.
         /// </summary>
         public static void Start(Action<object> callback)
         {
             Window.Current = new Window();
-            Accelerometer.Current = new Accelerometer();
+            Accelerometer.Current = Environment.GetEnvironmentVariable("ACCELEROMETER") == "none" ? null : new Accelerometer();
             callback(null);
             Application app = Current;
             app.OnLaunched(new LaunchActivatedEventArgs());
@@ -96,7 +97,7 @@ namespace Windows.UI.Xaml
                 double[] values = words.Skip(1).Select(w => double.TryParse(w, NumberStyles.Float, CultureInfo.InvariantCulture, out double v) ? v : double.NaN).ToArray();
                 if (words.Length == 4 && words[0] == "Reading" && !values.Any(double.IsNaN))
                 {
-                    Accelerometer.Current.Feed(values[0], values[1], values[2]);
+                    Accelerometer.Current?.Feed(values[0], values[1], values[2]);
                 }
                 else if (words.Length == 2 && EventNamed(words[0]) is RoutedEvent routedEvent
                     && NamedElements().FirstOrDefault(e => e.Name == words[1]) is FrameworkElement target)

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using MotionUnlock;
 using Xunit;
@@ -53,6 +54,22 @@ namespace UnlockTests
             Assert.DoesNotContain(Unlocked, LastWindow(Rest, DoubleTap, Left, Tap, Rest, Tap, Left, Tap, Up, Tap));
             // Equal |X| and |Y| above the threshold count as None.
             Assert.Contains("PassList Text=\"Left Right Left \"", LastWindow(Rest, DoubleTap, Left, Tap, Right, Tap, Left, Tap, "Reading -0.2 -0.4 -0.9", Tap));
+        }
+
+        [Fact]
+        public void APhoneWithoutAnAccelerometerStartsLocked()
+        {
+            Environment.SetEnvironmentVariable("ACCELEROMETER", "none");
+            try
+            {
+                string[] windows = Phone.Run(App.Main, Left, Tap);
+                Assert.Equal(3, windows.Length);
+                Assert.DoesNotContain(Unlocked, windows[2]);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("ACCELEROMETER", null);
+            }
         }
     }
 }
